@@ -106,25 +106,20 @@ SELECT	  hea.BalancedTime
 			if (result.Count>0)
 			{
 				var overTomeRequestIds = result.Result.Select(overTimeRequest => overTimeRequest.Id).ToList();
-				string callOutSqlCmd = "SELECT	isCallOut=1 FROM TimeCheckInOutPureData ToPl WHERE ToPl.AdministrativeRequestId in @administrativeRequestIds";
+				string callOutSqlCmd = "SELECT	ToPl.AdministrativeRequestId FROM TimeCheckInOutPureData ToPl WHERE ToPl.AdministrativeRequestId in @administrativeRequestIds";
 				Dictionary<string, object> callOutSqlParam = new Dictionary<string, object>
 				{
 					{ "@administrativeRequestIds",overTomeRequestIds },
 				};
-				var isCallOutResult = DapperDataLayer.Query<bool>(
+				var isCallOutResult = DapperDataLayer.Query<int>(
 				ApplicationContext.ConnectionManager.GetConectionByConfig(),
 				callOutSqlCmd,
 					callOutSqlParam
 				);
 
-				int counter = 0;
 				foreach (var item in result.Result)
 				{
-					if (counter < isCallOutResult.Count)
-						item.isCallOut = isCallOutResult[counter];
-					else
-						item.isCallOut = false; // Default value
-					counter++;
+					item.isCallOut = isCallOutResult.Contains(item.Id);
 				}
 			}
 			
