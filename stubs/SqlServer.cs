@@ -11,12 +11,19 @@ namespace SqlServerStandIn
 {
     public class SqlServerConnection : SqliteConnection
     {
-        public SqlServerConnection(string connectionString) : base("Data Source=:memory:")
+        private readonly string file;
+
+        public SqlServerConnection(string connectionString) : base("Data Source=:memory:;Pooling=False")
         {
-            Open();
+            file = new SqliteConnectionStringBuilder(connectionString).DataSource;
+        }
+
+        public override void Open()
+        {
+            base.Open();
             using SqliteCommand attach = CreateCommand();
             attach.CommandText = "ATTACH DATABASE $file AS dbo";
-            attach.Parameters.AddWithValue("$file", new SqliteConnectionStringBuilder(connectionString).DataSource);
+            attach.Parameters.AddWithValue("$file", file);
             attach.ExecuteNonQuery();
         }
 
