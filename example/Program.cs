@@ -24,7 +24,7 @@ var overTime = new OverTimeRequestAppService();
 var wfCommon = new WfCommonAppService(hostingEnvironment, securityManager);
 
 var grid = await overTime.GetListForGridAsync(new RequestSearchDto { CompanyId = 1, RequestTypeId = 5, PageInfo = new PageInfo { PageSize = 2 } });
-Print("Overtime grid, first page of 2", grid.Result.Select(x => new { x.Id, x.ApplicationNo, x.UserInitiatorName, x.userInitiatorDepartmentName, x.currentStatus, x.overtimeTypeName, x.isCallOut }));
+Print("Overtime grid, first page of 2", grid.Result.Select(x => new { x.Id, x.ApplicationNo, x.UserInitiatorName, x.userInitiatorDepartmentName, x.currentStatus, x.vRequestTypeName, x.overtimeTypeName, x.isCallOut }));
 grid = await overTime.GetListForGridAsync(new RequestSearchDto { CompanyId = 1, RequestTypeId = 5, Criteria = "Inventory" });
 Print("Overtime grid, criteria 'Inventory'", grid.Result.Select(x => new { x.Id, x.ApplicationNo, x.OvertimeReason, x.isCallOut }));
 Print("Call-out periods of employee 1 on 2026-01-05", overTime.GetCallOutOvertimeFromPureData(1, new DateTime(2026, 1, 5)).Select(x => new { x.CallOutId, x.CallOutName, x.TimeCheckInPureDataId, x.TimeCheckOutPureDataId }));

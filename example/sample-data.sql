@@ -13,13 +13,13 @@ INSERT INTO Establishments VALUES (1, 1);
 INSERT INTO EmployeeLaborOffices VALUES (1, 1), (2, 1), (3, 1);
 INSERT INTO EmployeesExtend VALUES (1, '2345678901', 'ali.png');
 INSERT INTO SharePointSetting VALUES ('https://sharepoint.example/', 'Employees');
-INSERT INTO Employees (EmployeeCode, ContractCode, Name, ArabicName, HiringDate, LevelCode, CostCenter, PositionCode, SectionCode, DepartmentCode, DivisionCode, NationalityCode) VALUES
- (1, 1, 'Ali', 'علي', '2020-01-15', 1, 1, 1, 1, 1, 1, 1), (2, 1, 'Sara', 'سارة', '2021-03-01', 1, 1, 2, 2, 2, 1, 1),
- (3, 1, 'Omar', 'عمر', '2022-09-10', 1, 1, 1, 1, 1, 1, 1);
+INSERT INTO Employees (EmployeeCode, ContractCode, Name, ArabicName, HiringDate, LevelCode, CostCenter, PositionCode, SectionCode, DepartmentCode, DivisionCode, NationalityCode, Sex) VALUES
+ (1, 1, 'Ali', 'علي', '2020-01-15', 1, 1, 1, 1, 1, 1, 1, 1), (2, 1, 'Sara', 'سارة', '2021-03-01', 1, 1, 2, 2, 2, 1, 1, 2),
+ (3, 1, 'Omar', 'عمر', '2022-09-10', 1, 1, 1, 1, 1, 1, 1, 1);
 INSERT INTO Users VALUES (10, 1), (11, 1), (20, 2);
 INSERT INTO FirebaseUserDevices VALUES ('token-phone', 10), ('token-tablet', 10), ('token-work-phone', 11);
 INSERT INTO NotificationTitles VALUES (1, 'New request', 'طلب جديد');
-INSERT INTO LUSettings VALUES (100, 'NormalOvertime', 'عمل إضافي عادي');
+INSERT INTO LUSettings VALUES (100, 'NormalOvertime', 'عمل إضافي عادي'), (5, 'OverTimeRequest', 'طلب عمل إضافي');
 INSERT INTO HREmployeeAdministrativeRequests (Id, CompanyId, RequestTypeId, CreationTime, ApplicationNo, UserInitiatorId, UserInitiatorName, OvertimeTypeId, OvertimeReason, OvertimeDate, NumberOfHours) VALUES
  (1, 1, 5, '2026-01-05 09:00:00', 'OT-001', 10, 'Ali', 100, 'Inventory', '2026-01-05', 3.5),
  (2, 1, 5, '2026-01-06 10:00:00', 'OT-002', 20, 'Sara', 100, 'Audit', '2026-01-06', 2),

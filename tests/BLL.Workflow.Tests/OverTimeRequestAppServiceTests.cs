@@ -14,7 +14,7 @@ namespace BLL.Workflow.Tests
 INSERT INTO Departments VALUES (1, 'Finance', 'المالية');
 INSERT INTO Employees (EmployeeCode, ContractCode, DepartmentCode) VALUES (1, 1, 1);
 INSERT INTO Users VALUES (10, 1);
-INSERT INTO LUSettings VALUES (100, 'NormalOvertime', 'عادي');
+INSERT INTO LUSettings VALUES (100, 'NormalOvertime', 'عادي'), (5, 'OverTimeRequest', 'عمل إضافي');
 INSERT INTO HREmployeeAdministrativeRequests (Id, CompanyId, RequestTypeId, CreationTime, ApplicationNo, UserInitiatorId, UserInitiatorName, OvertimeTypeId, OvertimeReason, NumberOfHours) VALUES
  (1, 1, 5, '2026-01-05 09:00:00', 'OT-001', 10, 'Ali', 100, 'Inventory', 2.5),
  (2, 1, 5, '2026-01-06 23:30:00', 'OT-002', 11, 'Sara', 100, 'Audit', 1),
@@ -55,7 +55,7 @@ INSERT INTO TimeCheckInOutPureData (SerialAuto, EmployeeCode, MyDate, MyTime, CH
 
             Assert.Equal(new[] { 3, 2, 1 }, grid.Result.Select(x => x.Id));
             OverTimeRequestGridDto oldest = grid.Result[2];
-            Assert.Equal(("المالية", "معتمد", "APPROVED", "عادي", 2.5m), (oldest.userInitiatorDepartmentName, oldest.currentStatus, oldest.currentStatusCode, oldest.overtimeTypeName, oldest.hiddenNumberOfHours));
+            Assert.Equal(("المالية", "معتمد", "APPROVED", "عمل إضافي", "عادي", 2.5m), (oldest.userInitiatorDepartmentName, oldest.currentStatus, oldest.currentStatusCode, oldest.vRequestTypeName, oldest.overtimeTypeName, oldest.hiddenNumberOfHours));
             Assert.Equal(new DateTime(2026, 1, 5, 9, 0, 0), oldest.CreationTime);
         }
 

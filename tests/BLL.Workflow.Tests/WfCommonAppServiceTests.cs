@@ -16,7 +16,7 @@ namespace BLL.Workflow.Tests
 {
     public class WfCommonAppServiceTests : IDisposable
     {
-        // Employees 1 (two contracts) and 3 work in Finance, 2 in Sales; the logged-in user is employee 1.
+        // Employees 1 (two contracts) and 3 (a man with no division) work in Finance, 2 (a woman) in Sales; the logged-in user is employee 1.
         const string Employees = @"
 INSERT INTO Departments VALUES (1, 'Finance', 'المالية'), (2, 'Sales', 'المبيعات');
 INSERT INTO Sections VALUES (1, 'Accounts', 'الحسابات'), (2, 'Retail', 'التجزئة');
@@ -31,9 +31,9 @@ INSERT INTO Establishments VALUES (7, 1);
 INSERT INTO EmployeeLaborOffices VALUES (1, 7);
 INSERT INTO EmployeesExtend VALUES (1, '2345678901', 'ali.png');
 INSERT INTO SharePointSetting VALUES ('https://sharepoint/', 'Employees');
-INSERT INTO Employees (EmployeeCode, ContractCode, Name, ArabicName, HiringDate, LevelCode, CostCenter, PositionCode, SectionCode, DepartmentCode, DivisionCode, NationalityCode) VALUES
- (1, 1, 'Ali', 'علي', '2020-01-15 00:00:00', 1, 2, 1, 1, 1, 1, 1), (1, 2, 'Ali', 'علي', '2020-01-15 00:00:00', 1, 2, 1, 1, 1, 1, 1),
- (2, 1, 'Sara', 'سارة', NULL, 1, 1, 2, 2, 2, 1, 1), (3, 1, 'Omar', 'عمر', NULL, 1, 1, 1, 1, 1, 1, 1);
+INSERT INTO Employees (EmployeeCode, ContractCode, Name, ArabicName, HiringDate, LevelCode, CostCenter, PositionCode, SectionCode, DepartmentCode, DivisionCode, NationalityCode, Sex) VALUES
+ (1, 1, 'Ali', 'علي', '2020-01-15 00:00:00', 1, 2, 1, 1, 1, 1, 1, 1), (1, 2, 'Ali', 'علي', '2020-01-15 00:00:00', 1, 2, 1, 1, 1, 1, 1, 1),
+ (2, 1, 'Sara', 'سارة', NULL, 1, 1, 2, 2, 2, 1, 1, 2), (3, 1, 'Omar', 'عمر', NULL, 1, 1, 1, 1, 1, NULL, 1, 1);
 INSERT INTO Users VALUES (10, 1), (11, 1), (20, 2);
 INSERT INTO FirebaseUserDevices VALUES ('token-a', 10), ('token-b', 10), ('token-c', 11);
 INSERT INTO NotificationTitles VALUES (1, 'New request', 'طلب جديد');";
@@ -59,6 +59,7 @@ INSERT INTO NotificationTitles VALUES (1, 'New request', 'طلب جديد');";
             Assert.Equal(new[] { "دائم", "محاسب", "الحسابات", "المالية", "أول", "العمليات", "فرع مغلق", "سعودي", "الشركة الأم" },
                 new[] { employee.ContractName, employee.PositionName, employee.SectionName, employee.DepartmentName, employee.LevelName, employee.DivisionName, employee.CostCenterName, employee.NationalityName, employee.FoundationName });
             Assert.Null(service.GetEmployeeCodeByUserId(99));
+            Assert.Null(service.GetEmployeeData(x => x.EmployeeCode == 3).DivisionName);
         }
 
         [Fact]
@@ -100,17 +101,18 @@ INSERT INTO NotificationTitles VALUES (1, 'New request', 'طلب جديد');";
             Assert.Equal(2, firstPage.TotalCount);
             Assert.Equal(new[] { (1, "https://sharepoint/Employees/ali.png", (string)null), (1, "https://sharepoint/Employees/ali.png", null) },
                 firstPage.Records.Select(x => (x.EmployeeCode, x.ImagePath, x.CostCenterName)));
-            Assert.Equal(new[] { (2, Environment.WebRootPath + "/Images/NoEmployeeImageFeMale.png", "المركز الرئيسي"), (3, Environment.WebRootPath + "/Images/NoEmployeeImageFeMale.png", "المركز الرئيسي") },
+            Assert.Equal(new[] { (2, Environment.WebRootPath + "/Images/NoEmployeeImageFeMale.png", "المركز الرئيسي"), (3, Environment.WebRootPath + "/Images/NoEmployeeImageMale.png", "المركز الرئيسي") },
                 secondPage.Records.Select(x => (x.EmployeeCode, x.ImagePath, x.CostCenterName)));
         }
 
         [Fact]
-        public void Employees_in_page_holds_the_first_employee_group()
+        public void Employees_in_page_holds_every_employee_of_the_page_with_the_code_once_before_the_name()
         {
             var page = service.GetEmployeesInWithPaging(x => x.DepartmentCode == 1, 1, 10);
 
             Assert.Equal(1, page.TotalCount);
-            Assert.Equal(new[] { 1, 1 }, page.Records.Select(x => x.EmployeeCode));
+            Assert.Equal(new[] { (1, "1 - Ali"), (1, "1 - Ali"), (3, "3 - Omar") }, page.Records.Select(x => (x.EmployeeCode, x.Name)));
+            Assert.Empty(service.GetEmployeesInWithPaging(x => x.DepartmentCode == 9).Records);
         }
 
         [Fact]

@@ -2,7 +2,7 @@
 CREATE TABLE Employees (EmployeeCode INTEGER NOT NULL, ContractCode INTEGER NOT NULL, Name TEXT, ArabicName TEXT,
     HiringDate DATETIME, LocationCode INTEGER, LevelCode INTEGER, Email TEXT, Mobile TEXT, CostCenter INTEGER,
     PositionCode INTEGER, SectionCode INTEGER, DepartmentCode INTEGER, DivisionCode INTEGER, ContractDate DATETIME,
-    ContractExpireDate DATETIME, NationalityCode INTEGER, EmployeeGuide TEXT, PRIMARY KEY (EmployeeCode, ContractCode));
+    ContractExpireDate DATETIME, NationalityCode INTEGER, EmployeeGuide TEXT, Sex INTEGER, PRIMARY KEY (EmployeeCode, ContractCode));
 CREATE TABLE Contracts (ContractCode INTEGER PRIMARY KEY, Name TEXT, ArabicName TEXT);
 CREATE TABLE Positions (PositionCode INTEGER PRIMARY KEY, Name TEXT, ArabicName TEXT, SectionCode INTEGER, DepartmentCode INTEGER);
 CREATE TABLE Sections (SectionCode INTEGER PRIMARY KEY, Name TEXT, ArabicName TEXT);

@@ -56,7 +56,7 @@ namespace BLL.Workflow.AppServices
                 SectionName = dbContext.Sections.Where(p => p.SectionCode == x.SectionCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
                 DepartmentName = dbContext.Departments.Where(p => p.DepartmentCode == x.DepartmentCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
                 LevelName = dbContext.Levels.Where(p => p.LevelCode == x.LevelCode).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
-                DivisionName = isArabicLanguage ? dbContext.Divisions.Where(p => p.DivisionCode == x.DivisionCode).FirstOrDefault().ArabicName : dbContext.Divisions.Where(p => p.DivisionCode == x.DivisionCode).FirstOrDefault().Name,
+                DivisionName = isArabicLanguage ? dbContext.Divisions.Where(p => p.DivisionCode == x.DivisionCode).FirstOrDefault()?.ArabicName : dbContext.Divisions.Where(p => p.DivisionCode == x.DivisionCode).FirstOrDefault()?.Name,
                 CostCenterName = dbContext.CostCenters.Where(p => p.CostCenter1 == x.CostCenter).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
                 NationalityName = dbContext.Nationalities.Where(p => p.NationalityCode == x.NationalityCode).Select(p => AppConfiguration.CurrentLanguage == Models.Workflow.BasicData.Enums.eLanguage.Arabic ? p.Arabic_Name : p.Name).FirstOrDefault(),
                 FoundationName = dbContext.Foundations.Where(z => z.FoundationCode == dbContext.Establishments.Where(y => y.EstablishmentCode == dbContext.EmployeeLaborOffices.Where(p => p.EmployeeCode == x.EmployeeCode)
@@ -367,6 +367,7 @@ namespace BLL.Workflow.AppServices
                 HiringDateString = x.HiringDate.GetValueOrDefault().ToString("dd/MM/yyyy"),
                 HiringDateHijri = x.HiringDate == null ? null : x.HiringDate.GetValueOrDefault().ConvertDateToHijri(),
                 LocationCode = x.LocationCode ?? 0,
+                Sex = x.Sex,
                 LevelCode = x.LevelCode,
                 Email = x.Email,
                 Mobile = x.Mobile,
@@ -442,13 +443,13 @@ namespace BLL.Workflow.AppServices
             var list = employees.GroupBy(x => x.EmployeeCode).ToDictionary(p => p.Key, t => t.Select(x => new EmployeeLookupDto
             {
                 EmployeeCode = x.EmployeeCode,
-                Name = x.EmployeeCode + " - " + x.Name,
-                Arabic_Name = x.EmployeeCode + " - " + x.Arabic_Name
+                Name = x.Name,
+                Arabic_Name = x.Arabic_Name
             }).ToList());
 
             return new PaginationResult<List<EmployeeLookupDto>>()
             {
-                Records = list.Values.FirstOrDefault(),
+                Records = list.Values.SelectMany(x => x).ToList(),
                 TotalCount = totalPageCount
             };
         }

@@ -60,7 +60,7 @@ SELECT	  hea.BalancedTime
 	FROM HREmployeeAdministrativeRequests hea
 		LEFT JOIN HREmployeesVM st ON hea.UserInitiatorId = st.UserId
 		LEFT JOIN Request ReqStat ON hea.id = ReqStat.EntityId AND ReqStat.requestTypeCode = 'ERF_StatementAdministrative'
-		LEFT JOIN LUSettings ReqType ON ReqType.CodeMapping = 'ERF_StatementAdministrative' AND ReqType.CodeMapping = 'OverTimeRequest'
+		LEFT JOIN LUSettings ReqType ON ReqType.CodeMapping = 'OverTimeRequest'
 		LEFT JOIN LUSettings ovType ON ovType.LUSettingsId = hea.OvertimeTypeId
 	WHERE hea.CompanyId = @companyId AND hea.RequestTypeId = @requestTypeId
 ");

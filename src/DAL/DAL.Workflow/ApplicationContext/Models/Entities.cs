@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Models.Workflow.BasicData.Enums;
+using Models.Workflow.Enums;
 
 namespace DAL.Workflow.ApplicationContext.Models
 {
@@ -25,6 +26,7 @@ namespace DAL.Workflow.ApplicationContext.Models
         public DateTime? ContractExpireDate { get; set; }
         public int? NationalityCode { get; set; }
         public string EmployeeGuide { get; set; }
+        public Sexes? Sex { get; set; }
     }
 
     public class Contract
