@@ -10,7 +10,6 @@ using Models.Workflow;
 using Models.Workflow.AdministrativeRequests;
 using SST.Dapper;
 using SST.ExtensionMethods.Paging;
-using _m = SST.Firebase;
 using Models.Workflow.AdministrativeRequests.Dto;
 using SST.ExtensionMethods;
 using SharedKernel.Global;
@@ -105,11 +104,11 @@ SELECT	  hea.BalancedTime
 			).GetPagingResultAsync();
 			if (result.Count>0)
 			{
-				var overTomeRequestIds = result.Result.Select(overTimeRequest => overTimeRequest.Id).ToList();
+				var overTimeRequestIds = result.Result.Select(overTimeRequest => overTimeRequest.Id).ToList();
 				string callOutSqlCmd = "SELECT	ToPl.AdministrativeRequestId FROM TimeCheckInOutPureData ToPl WHERE ToPl.AdministrativeRequestId in @administrativeRequestIds";
 				Dictionary<string, object> callOutSqlParam = new Dictionary<string, object>
 				{
-					{ "@administrativeRequestIds",overTomeRequestIds },
+					{ "@administrativeRequestIds",overTimeRequestIds },
 				};
 				var isCallOutResult = DapperDataLayer.Query<int>(
 				ApplicationContext.ConnectionManager.GetConectionByConfig(),
@@ -207,18 +206,18 @@ SELECT	  hea.BalancedTime
 			{
 				var item = orderedItems[i];
 
-				if (item.InOut == 0) // Check-in
+				if (item.InOut == (int)enumInOut.CheckInTime) // Check-in
 				{
 					// If there are no check-ins or last added item is not a check-in, add it
-					if (result.Count == 0 || result.Last().InOut == 1)
+					if (result.Count == 0 || result.Last().InOut == (int)enumInOut.CheckOutTime)
 					{
 						result.Add(item);
 					}
 				}
-				else if (item.InOut == 1) // Check-out
+				else if (item.InOut == (int)enumInOut.CheckOutTime) // Check-out
 				{
 					// If last added item is a check-out, replace it with this check-out
-					if (result.Count > 0 && result.Last().InOut == 1)
+					if (result.Count > 0 && result.Last().InOut == (int)enumInOut.CheckOutTime)
 					{
 						result[result.Count - 1] = item;
 					}
