@@ -163,7 +163,7 @@ namespace BLL.Workflow.AppServices
                 x.ArabicName
             });
 
-            var Levels = dbContext.Levels.Select(x => new
+            var levels = dbContext.Levels.Select(x => new
             {
                 x.LevelCode,
                 x.Name,
@@ -177,7 +177,7 @@ namespace BLL.Workflow.AppServices
                 x.ArabicName
             });
 
-            var CostCenter = dbContext.CostCenters.Select(x => new
+            var costCenters = dbContext.CostCenters.Select(x => new
             {
                 x.CostCenter1,
                 x.Name,
@@ -241,9 +241,9 @@ namespace BLL.Workflow.AppServices
                 PositionName = empPositions.Where(p => p.PositionCode == x.PositionCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
                 SectionName = empSections.Where(p => p.SectionCode == x.SectionCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
                 DepartmentName = empDepartments.Where(p => p.DepartmentCode == x.DepartmentCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
-                LevelName = Levels.Where(p => p.LevelCode == x.LevelCode).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                LevelName = levels.Where(p => p.LevelCode == x.LevelCode).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
                 DivisionName = isArabicLanguage ? divisions.Where(p => p.DivisionCode == x.DivisionCode).FirstOrDefault()?.ArabicName : divisions.Where(p => p.DivisionCode == x.DivisionCode).FirstOrDefault()?.Name,
-                CostCenterName = CostCenter.Where(p => p.CostCenter1 == x.CostCenter).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                CostCenterName = costCenters.Where(p => p.CostCenter1 == x.CostCenter).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
                 NationalityName = nationalities.Where(p => p.NationalityCode == x.NationalityCode).Select(p => AppConfiguration.CurrentLanguage == Models.Workflow.BasicData.Enums.eLanguage.Arabic ? p.Arabic_Name : p.Name).FirstOrDefault(),
                 FoundationName = foundations.Where(z => z.FoundationCode == establishments.Where(y => y.EstablishmentCode == employeeLaborOffices.Where(p => p.EmployeeCode == x.EmployeeCode)
                                                             .FirstOrDefault().EstablishmentCode).FirstOrDefault().FoundationCode)
@@ -304,7 +304,7 @@ namespace BLL.Workflow.AppServices
                 x.ArabicName
             });
 
-            var Levels = dbContext.Levels.Select(x => new
+            var levels = dbContext.Levels.Select(x => new
             {
                 x.LevelCode,
                 x.Name,
@@ -318,7 +318,7 @@ namespace BLL.Workflow.AppServices
                 x.ArabicName
             });
 
-            var CostCenter = dbContext.CostCenters.Where(x => x.Status == Models.Workflow.BasicData.Enums.eStatus.Active).Select(x => new
+            var costCenters = dbContext.CostCenters.Where(x => x.Status == Models.Workflow.BasicData.Enums.eStatus.Active).Select(x => new
             {
                 x.CostCenter1,
                 x.Name,
@@ -383,9 +383,9 @@ namespace BLL.Workflow.AppServices
                 PositionName = empPositions.Where(p => p.PositionCode == x.PositionCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
                 SectionName = empSections.Where(p => p.SectionCode == x.SectionCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
                 DepartmentName = empDepartments.Where(p => p.DepartmentCode == x.DepartmentCode).Select(p => isArabicLanguage ? p.ArabicName : p.Name).FirstOrDefault(),
-                LevelName = Levels.Where(p => p.LevelCode == x.LevelCode).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                LevelName = levels.Where(p => p.LevelCode == x.LevelCode).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
                 DivisionName = isArabicLanguage ? divisions.Where(p => p.DivisionCode == x.DivisionCode).FirstOrDefault()?.ArabicName : divisions.Where(p => p.DivisionCode == x.DivisionCode).FirstOrDefault()?.Name,
-                CostCenterName = CostCenter.Where(p => p.CostCenter1 == x.CostCenter).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
+                CostCenterName = costCenters.Where(p => p.CostCenter1 == x.CostCenter).Select(p => isArabicLanguage ? p.Arabic_Name : p.Name).FirstOrDefault(),
                 NationalityName = nationalities.Where(p => p.NationalityCode == x.NationalityCode).Select(p => AppConfiguration.CurrentLanguage == Models.Workflow.BasicData.Enums.eLanguage.Arabic ? p.Arabic_Name : p.Name).FirstOrDefault(),
                 FoundationName = foundations.Where(z => z.FoundationCode == establishments.Where(y => y.EstablishmentCode == employeeLaborOffices.Where(p => p.EmployeeCode == x.EmployeeCode)
                                                             .FirstOrDefault().EstablishmentCode).FirstOrDefault().FoundationCode)
@@ -399,8 +399,8 @@ namespace BLL.Workflow.AppServices
 
             employeesList.ForEach(x =>
             {
-                string ImagePath = GetImagePathUser(x.EmployeeCode.ToString(), x.Sex, out string imagePath);
-                x.ImagePath = string.IsNullOrEmpty(ImagePath) ? imagePath : ImagePath;
+                string imagePath = GetImagePathUser(x.EmployeeCode.ToString(), x.Sex, out string profileImageName);
+                x.ImagePath = string.IsNullOrEmpty(imagePath) ? profileImageName : imagePath;
             });
 
             return new PaginationResult<List<EmployeeLookupDto>>()
