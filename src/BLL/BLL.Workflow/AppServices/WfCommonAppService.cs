@@ -273,7 +273,7 @@ namespace BLL.Workflow.AppServices
             List<int> securityUserEmployee = ISecurityManager.EmpData.EmployeeCode.SecurityUserEmployee(ISecurityManager).ToList();
 
             int recordsCount = dbContext.Employees.Count(predicate);
-            double pageCount = (double)recordsCount / Convert.ToDouble(pageSize);
+            double pageCount = recordsCount / Convert.ToDouble(pageSize);
             int totalPageCount = (int)Math.Ceiling(pageCount);
 
             var contracts = dbContext.Contracts.Select(x => new
@@ -414,7 +414,7 @@ namespace BLL.Workflow.AppServices
         public PaginationResult<List<EmployeeLookupDto>> GetEmployeesInWithPaging(Expression<Func<Employee, bool>> predicate, int pageIndex = 1, int pageSize = 10)
         {
             int recordsCount = dbContext.Employees.Count(predicate);
-            double pageCount = (double)recordsCount / Convert.ToDouble(pageSize);
+            double pageCount = recordsCount / Convert.ToDouble(pageSize);
             int totalPageCount = (int)Math.Ceiling(pageCount);
 
             var employees = dbContext.Employees.Where(predicate).AsEnumerable().Select(x =>
